@@ -1,0 +1,28 @@
+using System.Collections.Generic;
+
+namespace RALVIDOR.Cloud.ExtAPIDemo.v2.ResponseObjects
+{
+    public sealed class TeamAvatarListings
+    {
+        public int pageCurrent { get; set; }
+        public int pageTotal { get; set; }
+        public int teamCountPage { get; set; }
+        public int teamCountTotal { get; set; }
+        public List<TeamAvatar> teams { get; set; }
+    }
+
+    public sealed class TeamAvatar
+    {
+        public int teamNumber { get; set; }
+        public string encodedAvatar { get; set; }
+    }
+
+    public sealed class TeamListings
+    {
+        public int pageCurrent { get; set; }
+        public int pageTotal { get; set; }
+        public int teamCountPage { get; set; }
+        public int teamCountTotal { get; set; }
+        public List<TeamListingTeam> teams { get; set; }
+    }
+}
