@@ -11,12 +11,93 @@ namespace RALVIDOR.Cloud.ExtAPIDemo.v2.ResponseObjects
         public List<ScoreDetails2016> alliances { get; set; }
     }
 
+    public sealed class ScoreDetails2016
+    {
+        public string alliance { get; set; }
+        public string robot1Auto { get; set; }
+        public string robot2Auto { get; set; }
+        public string robot3Auto { get; set; }
+        public int autoBouldersLow { get; set; }
+        public int autoBouldersHigh { get; set; }
+        public int teleopBouldersLow { get; set; }
+        public int teleopBouldersHigh { get; set; }
+        public string towerFaceA { get; set; }
+        public string towerFaceB { get; set; }
+        public string towerFaceC { get; set; }
+        public int towerEndStrength { get; set; }
+        public bool teleopTowerCaptured { get; set; }
+        public bool teleopDefensesBreached { get; set; }
+        public int position1crossings { get; set; }
+        public string position2 { get; set; }
+        public int position2crossings { get; set; }
+        public string position3 { get; set; }
+        public int position3crossings { get; set; }
+        public string position4 { get; set; }
+        public int position4crossings { get; set; }
+        public string position5 { get; set; }
+        public int position5crossings { get; set; }
+        public int foulCount { get; set; }
+        public int techFoulCount { get; set; }
+        public int autoPoints { get; set; }
+        public int autoReachPoints { get; set; }
+        public int autoCrossingPoints { get; set; }
+        public int autoBoulderPoints { get; set; }
+        public int teleopPoints { get; set; }
+        public int teleopCrossingPoints { get; set; }
+        public int teleopBoulderPoints { get; set; }
+        public int teleopChallengePoints { get; set; }
+        public int teleopScalePoints { get; set; }
+        public int breachPoints { get; set; }
+        public int capturePoints { get; set; }
+        public int adjustPoints { get; set; }
+        public int foulPoints { get; set; }
+        public int totalPoints { get; set; }
+    }
+
     [ScoreDetailYear(Year = "2017")]
     public sealed class MatchScores2017 : MatchScores
     {
         public string matchLevel { get; set; }
         public int matchNumber { get; set; }
         public List<ScoreDetails2017> alliances { get; set; }
+    }
+
+    public sealed class ScoreDetails2017
+    {
+        public string alliance { get; set; }
+        public string robot1Auto { get; set; }
+        public string robot2Auto { get; set; }
+        public string robot3Auto { get; set; }
+        public int autoFuelLow { get; set; }
+        public int autoFuelHigh { get; set; }
+        public bool rotor1Auto { get; set; }
+        public bool rotor2Auto { get; set; }
+        public bool rotor1Engaged { get; set; }
+        public bool rotor2Engaged { get; set; }
+        public bool rotor3Engaged { get; set; }
+        public bool rotor4Engaged { get; set; }
+        public int teleopFuelLow { get; set; }
+        public int teleopFuelHigh { get; set; }
+        public string touchpadNear { get; set; }
+        public string touchpadMiddle { get; set; }
+        public string touchpadFar { get; set; }
+        public bool kPaRankingPointAchieved { get; set; }
+        public bool rotorRankingPointAchieved { get; set; }
+        public int foulCount { get; set; }
+        public int techFoulCount { get; set; }
+        public int autoPoints { get; set; }
+        public int autoMobilityPoints { get; set; }
+        public int autoRotorPoints { get; set; }
+        public int autoFuelPoints { get; set; }
+        public int teleopPoints { get; set; }
+        public int teleopFuelPoints { get; set; }
+        public int teleopRotorPoints { get; set; }
+        public int teleopTakeoffPoints { get; set; }
+        public int kPaBonusPoints { get; set; }
+        public int rotorBonusPoints { get; set; }
+        public int adjustPoints { get; set; }
+        public int foulPoints { get; set; }
+        public int totalPoints { get; set; }
     }
 
     [ScoreDetailYear(Year = "2018")]

@@ -25,4 +25,20 @@ namespace RALVIDOR.Cloud.ExtAPIDemo.v2.ResponseObjects
         public int teamCountTotal { get; set; }
         public List<TeamListingTeam> teams { get; set; }
     }
+
+    public sealed class TeamListingTeam
+    {
+        public int teamNumber { get; set; }
+        public string nameFull { get; set; }
+        public string nameShort { get; set; }
+        public string schoolName { get; set; }
+        public string city { get; set; }
+        public string stateProv { get; set; }
+        public string country { get; set; }
+        public string website { get; set; }
+        public int rookieYear { get; set; }
+        public string robotName { get; set; }
+        public string districtCode { get; set; }
+        public string homeCMP { get; set; }
+    }
 }

@@ -51,6 +51,35 @@ namespace RALVIDOR.Cloud.ExtAPIDemo.v2.ResponseObjects
         public int coopertitionPoints { get; set; }
         public List<ScoreDetails2015> alliances { get; set; }
     }
+
+    public sealed class ScoreDetails2015
+    {
+        public string alliance { get; set; }
+        public bool robotSet { get; set; }
+        public bool containerSet { get; set; }
+        public bool toteSet { get; set; }
+        public bool toteStack { get; set; }
+        public int toteCountFar { get; set; }
+        public int toteCountNear { get; set; }
+        public int containerCountLevel1 { get; set; }
+        public int containerCountLevel2 { get; set; }
+        public int containerCountLevel3 { get; set; }
+        public int containerCountLevel4 { get; set; }
+        public int containerCountLevel5 { get; set; }
+        public int containerCountLevel6 { get; set; }
+        public int litterCountLandfill { get; set; }
+        public int litterCountContainer { get; set; }
+        public int litterCountUnprocessed { get; set; }
+        public int foulCount { get; set; }
+        public int autoPoints { get; set; }
+        public int totePoints { get; set; }
+        public int containerPoints { get; set; }
+        public int litterPoints { get; set; }
+        public int teleopPoints { get; set; }
+        public int adjustPoints { get; set; }
+        public int foulPoints { get; set; }
+        public int totalPoints { get; set; }
+    }
     #endregion 2015 Object 
 
     #endregion MatchScore Object

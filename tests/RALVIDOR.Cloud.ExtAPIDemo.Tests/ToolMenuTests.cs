@@ -1,0 +1,56 @@
+using System.IO;
+using System.Linq;
+using System.Xml.Linq;
+using Xunit;
+
+namespace RALVIDOR.Cloud.ExtAPIDemo.Tests
+{
+    /// <summary>
+    /// Jobs of the tool that need no server
+    /// </summary>
+    public class ToolMenuTests
+    {
+        private readonly ToolProcess tool = new ToolProcess();
+
+        [Fact]
+        public void FirstStartWritesDefaultConfigAndOffersOnlyToolConfiguration()
+        {
+            var output = tool.Run("EXIT");
+
+            Assert.Equal(new ToolConfig().BaseAddress, tool.ReadConfig().BaseAddress);
+            Assert.Contains("Tool configuration incomplete", output);
+            Assert.Contains("1 - Tool Configuration", output);
+            Assert.DoesNotContain("2 - Make API Request", output);
+        }
+
+        [Fact]
+        public void ValueTypedInToolConfigurationIsSaved()
+        {
+            tool.Run("1", "4", "alice", "EXIT");
+
+            Assert.Equal("alice", tool.ReadConfig().Username);
+        }
+
+        [Fact]
+        public void GenerateAuthorizationKeyEncodesUsernameAndToken()
+        {
+            var output = tool.Run("1", "4", "alice", "X", "EXIT");
+            Assert.Contains("AuthorizationToken has not been set", output);
+            Assert.Equal("", tool.ReadConfig().AuthorizationKey);
+
+            tool.Run("1", "5", "secret", "X", "EXIT");
+            Assert.Equal(HelperFunctions.Base64Encode("alice:secret"), tool.ReadConfig().AuthorizationKey);
+        }
+
+        [Fact]
+        public void GenerateRequestConfigSampleFileWritesSampleInWorkingDirectory()
+        {
+            tool.WriteConfig(new ToolConfig { Username = "alice", AuthorizationToken = "secret" });
+
+            tool.Run("4", "EXIT");
+
+            var sample = XDocument.Load(tool.PathOf("ApiRequestConfig_Sample.xml"));
+            Assert.Equal("GetTeamListings", sample.Root.Element("EndpointName").Value);
+        }
+    }
+}
