@@ -43,6 +43,17 @@ namespace RALVIDOR.Cloud.ExtAPIDemo.Tests
         }
 
         [Fact]
+        public void InvalidMainMenuChoiceShowsMainMenuAgain()
+        {
+            tool.WriteConfig(new ToolConfig { Username = "alice", AuthorizationToken = "secret" });
+
+            var output = tool.Run("abc", "EXIT");
+
+            var afterMessage = output.Substring(output.IndexOf("Not a valid input."));
+            Assert.Contains("4 - Generate Request Config Sample file", afterMessage);
+        }
+
+        [Fact]
         public void GenerateRequestConfigSampleFileWritesSampleInWorkingDirectory()
         {
             tool.WriteConfig(new ToolConfig { Username = "alice", AuthorizationToken = "secret" });

@@ -31,7 +31,7 @@ namespace RALVIDOR.Cloud.ExtAPIDemo.Menu
         /// </summary>
         public MainMenu()
         {
-
+            MainMenu = this;
         }
 
         /// <summary>
