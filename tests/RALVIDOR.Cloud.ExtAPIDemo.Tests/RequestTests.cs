@@ -1,0 +1,132 @@
+using System.Collections.Generic;
+using System.IO;
+using System.Xml.Serialization;
+using Xunit;
+
+namespace RALVIDOR.Cloud.ExtAPIDemo.Tests
+{
+    /// <summary>
+    /// Request jobs of the tool, against the stand-in FRC Events API server
+    /// </summary>
+    public class RequestTests : IClassFixture<StandInServer>
+    {
+        // Numbers of the endpoints in the Make API Request menu
+        private const string GetEventAlliances = "1", GetMatchScoreDetails = "5", GetEventListings = "11", GetTeamListings = "13";
+
+        private readonly StandInServer server;
+        private readonly ToolProcess tool = new ToolProcess();
+
+        public RequestTests(StandInServer server)
+        {
+            this.server = server;
+        }
+
+        private string OutputDirectory => Directory.CreateDirectory(tool.PathOf("responses")).FullName;
+
+        private string WriteRequestConfig(string fileName, string endpointName, string eventCode, bool outputResponseToFile = false)
+        {
+            var path = tool.PathOf(fileName);
+            Directory.CreateDirectory(Path.GetDirectoryName(path));
+            using (var stream = File.Create(path))
+            {
+                new XmlSerializer(typeof(ApiRequestConfig)).Serialize(stream, new ApiRequestConfig
+                {
+                    EndpointName = endpointName,
+                    RequestParameters = new List<ApiRequestParameter> { new ApiRequestParameter { Name = "eventCode", Value = eventCode } },
+                    OutputResponseToFile = outputResponseToFile
+                });
+            }
+            return path;
+        }
+
+        [Fact]
+        public void ValidateCredentialsAsksTheServer()
+        {
+            tool.WriteConfig(server.Config());
+            Assert.Contains("Credentials are valid.", tool.Run("1", "V", "EXIT"));
+
+            tool.WriteConfig(server.Config(token: "wrong"));
+            Assert.Contains("Could not validate credentials.", tool.Run("1", "V", "EXIT"));
+        }
+
+        [Fact]
+        public void GetEventListingsPrintsTheRequestedEvent()
+        {
+            tool.WriteConfig(server.Config());
+
+            var output = tool.Run("2", GetEventListings, "1", "NYNY", "X", "EXIT");
+
+            Assert.Contains("name: New York City Regional", output);
+            Assert.DoesNotContain("code: VAGLE", output);
+        }
+
+        [Fact]
+        public void GetTeamListingsJoinsQueryParametersAndListsOnlyMatchingTeams()
+        {
+            tool.WriteConfig(server.Config());
+
+            var output = tool.Run("2", GetTeamListings, "3", "CHS", "4", "VA", "X", "EXIT");
+
+            Assert.Contains(server.BaseAddress + "v2.0/2020/teams?districtCode=CHS&state=VA", output);
+            Assert.Contains("teamNumber: 1086", output);
+            Assert.DoesNotContain("teamNumber: 1629", output); // CHS, but in MD
+            Assert.DoesNotContain("teamNumber: 33", output); // FIM
+        }
+
+        [Fact]
+        public void RequestWithoutRequiredParameterIsNotSent()
+        {
+            tool.WriteConfig(server.Config());
+
+            var output = tool.Run("2", GetEventAlliances, "X", "EXIT");
+
+            Assert.Contains("Missing required parameters.", output);
+            Assert.DoesNotContain("Response from request made to", output);
+        }
+
+        [Fact]
+        public void FailedRequestReturnsToMainMenu()
+        {
+            tool.WriteConfig(server.Config());
+
+            var output = tool.Run("2", GetEventAlliances, "1", "NOSUCH", "X", "", "EXIT");
+
+            var afterMessage = output.Substring(output.IndexOf("Returning to MainMenu..."));
+            Assert.Contains("4 - Generate Request Config Sample file", afterMessage);
+        }
+
+        [Fact]
+        public void MatchScoreDetailsTakeTheShapeOfTheConfiguredYear()
+        {
+            tool.WriteConfig(server.Config(year: "2017"));
+
+            var output = tool.Run("2", GetMatchScoreDetails, "1", "VAHAY", "2", "Qualification", "X", "EXIT");
+
+            Assert.Contains("MatchScores2017", output);
+            Assert.Contains("touchpadNear: ReadyForTakeoff", output);
+        }
+
+        [Fact]
+        public void ConfigRunsTheRequestOfTheFile()
+        {
+            tool.WriteConfig(server.Config(outputDirectory: OutputDirectory));
+            var requestConfig = WriteRequestConfig("ApiRequestConfig_Event.xml", "GetEventListings", "NYNY");
+
+            var output = tool.Run("2", GetEventListings, "CONFIG", requestConfig, "EXIT");
+
+            Assert.Contains("name: New York City Regional", output);
+        }
+
+        [Fact]
+        public void BatchRequestWritesResponseFiles()
+        {
+            tool.WriteConfig(server.Config(outputDirectory: OutputDirectory));
+            WriteRequestConfig("batch/ApiRequestConfig_1.xml", "GetTeamListings", "VAGLE");
+
+            tool.Run("3", tool.PathOf("batch"), "EXIT");
+
+            Assert.Contains("TeamListingTeam", File.ReadAllText(Path.Combine(OutputDirectory, "GetTeamListings_eventCode=VAGLE.txt")));
+            Assert.Contains("Not a valid Directory.", tool.Run("3", tool.PathOf("nowhere"), "EXIT"));
+        }
+    }
+}
