@@ -118,14 +118,16 @@ namespace RALVIDOR.Cloud.ExtAPIDemo.Tests
         }
 
         [Fact]
-        public void BatchRequestWritesResponseFiles()
+        public void BatchRequestWritesEachResponseToAFileNamedAfterItsEndpoint()
         {
             tool.WriteConfig(server.Config(outputDirectory: OutputDirectory));
             WriteRequestConfig("batch/ApiRequestConfig_1.xml", "GetTeamListings", "VAGLE");
+            WriteRequestConfig("batch/ApiRequestConfig_2.xml", "GetEventListings", "VAGLE");
 
             tool.Run("3", tool.PathOf("batch"), "EXIT");
 
             Assert.Contains("TeamListingTeam", File.ReadAllText(Path.Combine(OutputDirectory, "GetTeamListings_eventCode=VAGLE.txt")));
+            Assert.Contains("EventListings", File.ReadAllText(Path.Combine(OutputDirectory, "GetEventListings_eventCode=VAGLE.txt")));
             Assert.Contains("Not a valid Directory.", tool.Run("3", tool.PathOf("nowhere"), "EXIT"));
         }
     }

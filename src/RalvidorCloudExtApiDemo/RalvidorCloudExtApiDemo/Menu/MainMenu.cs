@@ -181,6 +181,7 @@ namespace RALVIDOR.Cloud.ExtAPIDemo.Menu
 
                     var method = ApiAccessorType.GetMethod(rqConfig.EndpointName);
 
+                    ApiEndpointRequestMenu.AccessorMethodName = rqConfig.EndpointName;
                     ApiEndpointRequestMenu.RequestParameters = parameters;
                     ApiEndpointRequestMenu.Configuration = Configuration;
                     ApiEndpointRequestMenu.ConfigureAndExecuteRequest(method, method.GetParameters(), true);
