@@ -107,14 +107,18 @@ namespace RALVIDOR.Cloud.ExtAPIDemo.Tests
         }
 
         [Fact]
-        public void ConfigRunsTheRequestOfTheFile()
+        public void ConfigRunsTheRequestOfTheFileAndWritesTheResponseFileWhenItSaysSo()
         {
             tool.WriteConfig(server.Config(outputDirectory: OutputDirectory));
+            var responseFile = Path.Combine(OutputDirectory, "GetEventListings_eventCode=NYNY.txt");
+
             var requestConfig = WriteRequestConfig("ApiRequestConfig_Event.xml", "GetEventListings", "NYNY");
+            Assert.Contains("name: New York City Regional", tool.Run("2", GetEventListings, "CONFIG", requestConfig, "EXIT"));
+            Assert.False(File.Exists(responseFile));
 
-            var output = tool.Run("2", GetEventListings, "CONFIG", requestConfig, "EXIT");
-
-            Assert.Contains("name: New York City Regional", output);
+            requestConfig = WriteRequestConfig("ApiRequestConfig_Event.xml", "GetEventListings", "NYNY", outputResponseToFile: true);
+            tool.Run("2", GetEventListings, "CONFIG", requestConfig, "EXIT");
+            Assert.Contains("name: New York City Regional", File.ReadAllText(responseFile));
         }
 
         [Fact]

@@ -438,6 +438,7 @@ namespace RALVIDOR.Cloud.ExtAPIDemo.Menu
                 //Convert the RequestParameters (List<ApiRequestParameter> to Dictionary<string, object>
                 //to mimic/prepare for ConfigureAndExectute() call
                 var parameters = rqConfig.RequestParameters.ToDictionary(x => x.Name, y => y.Value);
+                parameters["output to file"] = rqConfig.OutputResponseToFile;
                 var method = ApiAccessorType.GetMethod(rqConfig.EndpointName);
 
                 RequestParameters = parameters;
