@@ -107,6 +107,18 @@ namespace RALVIDOR.Cloud.ExtAPIDemo.Tests
         }
 
         [Fact]
+        public void OutputToFileWritesTheResponseFile()
+        {
+            tool.WriteConfig(server.Config(outputDirectory: OutputDirectory));
+            tool.InTerminal = true;
+
+            // F asks Y or N with a single key; X then executes the request
+            tool.Run("2", GetEventListings, "1", "VAGLE", "F", "YX", "EXIT");
+
+            Assert.Contains("EventListings", File.ReadAllText(Path.Combine(OutputDirectory, "GetEventListings_eventCode=VAGLE.txt")));
+        }
+
+        [Fact]
         public void ConfigRunsTheRequestOfTheFileAndWritesTheResponseFileWhenItSaysSo()
         {
             tool.WriteConfig(server.Config(outputDirectory: OutputDirectory));

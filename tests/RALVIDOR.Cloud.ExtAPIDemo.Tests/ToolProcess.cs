@@ -17,6 +17,11 @@ namespace RALVIDOR.Cloud.ExtAPIDemo.Tests
         public string WorkingDirectory { get; } = Directory.CreateTempSubdirectory("ExtAPIDemo").FullName;
 
         /// <summary>
+        /// Runs the tool under script(1), which gives it the terminal that Console.ReadKey needs
+        /// </summary>
+        public bool InTerminal { get; set; }
+
+        /// <summary>
         /// Path of a file in the working directory
         /// </summary>
         public string PathOf(string fileName) => Path.Combine(WorkingDirectory, fileName);
@@ -48,7 +53,8 @@ namespace RALVIDOR.Cloud.ExtAPIDemo.Tests
         /// </summary>
         public string Run(params string[] inputLines)
         {
-            var startInfo = new ProcessStartInfo("dotnet", Path.Combine(AppContext.BaseDirectory, "RALVIDOR.Cloud.ExtAPIDemo.dll"))
+            var toolPath = Path.Combine(AppContext.BaseDirectory, "RALVIDOR.Cloud.ExtAPIDemo.dll");
+            var startInfo = new ProcessStartInfo(InTerminal ? "script" : "dotnet", InTerminal ? $"-qec \"dotnet '{toolPath}'\" /dev/null" : toolPath)
             {
                 WorkingDirectory = WorkingDirectory,
                 RedirectStandardInput = true,
