@@ -1,5 +1,3 @@
-using System.IO;
-using System.Linq;
 using System.Xml.Linq;
 using Xunit;
 
@@ -34,11 +32,12 @@ namespace RALVIDOR.Cloud.ExtAPIDemo.Tests
         [Fact]
         public void GenerateAuthorizationKeyEncodesUsernameAndToken()
         {
-            var output = tool.Run("1", "4", "alice", "X", "EXIT");
-            Assert.Contains("AuthorizationToken has not been set", output);
+            tool.WriteConfig(new ToolConfig { Username = "alice" });
+            Assert.Contains("AuthorizationToken has not been set", tool.Run("1", "X", "EXIT"));
             Assert.Equal("", tool.ReadConfig().AuthorizationKey);
 
-            tool.Run("1", "5", "secret", "X", "EXIT");
+            tool.WriteConfig(new ToolConfig { Username = "alice", AuthorizationToken = "secret" });
+            tool.Run("1", "X", "EXIT");
             Assert.Equal(HelperFunctions.Base64Encode("alice:secret"), tool.ReadConfig().AuthorizationKey);
         }
 
