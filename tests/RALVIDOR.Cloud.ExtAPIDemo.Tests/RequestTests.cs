@@ -61,6 +61,18 @@ namespace RALVIDOR.Cloud.ExtAPIDemo.Tests
         }
 
         [Fact]
+        public void ExcludeDistrictTypedAtTheParameterMenuReachesGetEventListingsAsABool()
+        {
+            tool.WriteConfig(server.Config());
+
+            var output = tool.Run("2", GetEventListings, "4", "true", "X", "EXIT");
+
+            Assert.Contains("name: New York City Regional", output);
+            Assert.DoesNotContain("code: VAGLE", output);
+            Assert.Contains("Not a valid input.", tool.Run("2", GetEventListings, "4", "yes", "EXIT"));
+        }
+
+        [Fact]
         public void GetTeamListingsJoinsQueryParametersAndListsOnlyMatchingTeams()
         {
             tool.WriteConfig(server.Config());

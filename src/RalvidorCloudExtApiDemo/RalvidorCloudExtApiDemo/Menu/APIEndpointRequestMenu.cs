@@ -524,11 +524,11 @@ namespace RALVIDOR.Cloud.ExtAPIDemo.Menu
                 //get the type of the MethodInfo parameter that they method we selected has (to validate user input - check if
                 //correct format)
                 var type = methodParams.First(p => p.Name == chosenParameter.Trim('*')).ParameterType;
-                if (type == typeof(int) || type == typeof(int?)) //try to parse input to int
+                if (type == typeof(int) || type == typeof(int?) || type == typeof(bool) || type == typeof(bool?)) //try to parse input to int or bool
                 {
                     try
                     {
-                        Convert.ToInt32(value.Trim());
+                        Convert.ChangeType(value.Trim(), Nullable.GetUnderlyingType(type) ?? type);
                     }
                     catch (Exception e)
                     {
@@ -548,6 +548,10 @@ namespace RALVIDOR.Cloud.ExtAPIDemo.Menu
                         {
                             RequestParameters[chosenParameter] = Convert.ToInt32(value);
                         }
+                        else if (oldValue is bool)
+                        {
+                            RequestParameters[chosenParameter] = Convert.ToBoolean(value);
+                        }
                         else
                         {
                             RequestParameters[chosenParameter] = value;
@@ -559,6 +563,10 @@ namespace RALVIDOR.Cloud.ExtAPIDemo.Menu
                         if (type == typeof(int) || type == typeof(int?))
                         {
                             RequestParameters.Add(chosenParameter.Trim('*'), Convert.ToInt32(value));
+                        }
+                        else if (type == typeof(bool) || type == typeof(bool?))
+                        {
+                            RequestParameters.Add(chosenParameter.Trim('*'), Convert.ToBoolean(value));
                         }
                         else
                         {
