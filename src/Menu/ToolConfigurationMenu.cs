@@ -56,6 +56,9 @@ namespace RALVIDOR.Cloud.ExtAPIDemo.Menu
 
 		public override void MenuAction (string userInput)
 		{
+			//no input: MENU was typed and the main menu it opened has returned
+			if (userInput == null)
+				return;
 			if (userInput.Trim () == "X") {
 				if (!string.IsNullOrEmpty (Configuration.AuthorizationToken) && !string.IsNullOrEmpty (Configuration.Username)) {
                     var base64EncodedAuthKeyValue = HelperFunctions.Base64Encode(Configuration.Username + ":" + Configuration.AuthorizationToken);
@@ -116,6 +119,9 @@ namespace RALVIDOR.Cloud.ExtAPIDemo.Menu
 			Console.WriteLine (editorStringBuilder.ToString ());
 			string userInput;
 		    DisplayMenuEndPromptAndCaptureUserInput(out userInput);
+			//no input: MENU was typed, keep the stored value
+			if (userInput == null)
+				return;
 			property.SetValue (config, userInput);
 			Configuration = config;
 			SetApiAccessor();

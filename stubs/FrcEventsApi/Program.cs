@@ -109,12 +109,12 @@ app.MapGet("/{apiVersion}/{season}/awards/list", (string season) => Answer(seaso
     ["Awards"] = Copy(data["awardList"])
 }));
 
-// The tool always sends both segments, either of them possibly empty: awards/VAGLE/ or awards//1234
+// awards/{eventCode}/{teamNumber}, either of them left out: awards/VAGLE or awards/1234
 app.MapGet("/{apiVersion}/{season}/awards/{**codes}", (string season, HttpRequest request) =>
 {
-    var segments = request.Path.Value.Split('/');
-    var eventCode = segments.ElementAtOrDefault(4);
-    var teamNumber = segments.ElementAtOrDefault(5);
+    var segments = request.Path.Value.Split('/').Skip(4).ToList();
+    var eventCode = segments.FirstOrDefault(s => !int.TryParse(s, out _));
+    var teamNumber = segments.FirstOrDefault(s => int.TryParse(s, out _));
     return Answer(season, eventCode, (data, eventData) => new JsonObject
     {
         ["Awards"] = Copy((eventData != null ? eventData["awards"].AsArray() : data["eventData"].AsObject().SelectMany(e => e.Value["awards"].AsArray()))

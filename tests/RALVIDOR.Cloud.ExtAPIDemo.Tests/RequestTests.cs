@@ -11,7 +11,8 @@ namespace RALVIDOR.Cloud.ExtAPIDemo.Tests
     public class RequestTests : IClassFixture<StandInServer>
     {
         // Numbers of the endpoints in the Make API Request menu
-        private const string GetEventAlliances = "1", GetMatchScoreDetails = "5", GetEventListings = "11", GetTeamListings = "13";
+        private const string GetEventAlliances = "1", GetEventAwards = "2", GetMatchScoreDetails = "5", GetEventListings = "11", GetTeamListings = "13",
+            GetTeamAvatarListings = "15";
 
         private readonly StandInServer server;
         private readonly ToolProcess tool = new ToolProcess();
@@ -54,10 +55,12 @@ namespace RALVIDOR.Cloud.ExtAPIDemo.Tests
         {
             tool.WriteConfig(server.Config());
 
-            var output = tool.Run("2", GetEventListings, "1", "NYNY", "X", "EXIT");
+            // a choice that is not a number, at the endpoint menu and at the parameter menu, then Enter after the response
+            var output = tool.Run("2", "abc", GetEventListings, "abc", "1", "NYNY", "X", "");
 
             Assert.Contains("name: New York City Regional", output);
             Assert.DoesNotContain("code: VAGLE", output);
+            Assert.DoesNotContain("Unhandled exception", output);
         }
 
         [Fact]
@@ -69,7 +72,9 @@ namespace RALVIDOR.Cloud.ExtAPIDemo.Tests
 
             Assert.Contains("name: New York City Regional", output);
             Assert.DoesNotContain("code: VAGLE", output);
-            Assert.Contains("Not a valid input.", tool.Run("2", GetEventListings, "4", "yes", "EXIT"));
+            output = tool.Run("2", GetEventListings, "4", "yes", "X", "");
+            Assert.Contains("Not a valid input.", output);
+            Assert.DoesNotContain("Unhandled exception", output);
         }
 
         [Fact]
@@ -83,6 +88,21 @@ namespace RALVIDOR.Cloud.ExtAPIDemo.Tests
             Assert.Contains("teamNumber: 1086", output);
             Assert.DoesNotContain("teamNumber: 1629", output); // CHS, but in MD
             Assert.DoesNotContain("teamNumber: 33", output); // FIM
+        }
+
+        [Fact]
+        public void AwardsPathAndAvatarsPageFollowTheParametersGiven()
+        {
+            tool.WriteConfig(server.Config());
+
+            var output = tool.Run("2", GetEventAwards, "2", "1796", "X", "EXIT");
+            Assert.Contains(server.BaseAddress + "v2.0/2020/awards/1796", output);
+            Assert.Contains("teamNumber: 1796", output);
+            Assert.DoesNotContain("teamNumber: 33", output);
+
+            output = tool.Run("2", GetTeamAvatarListings, "3", "2", "X", "EXIT");
+            Assert.Contains(server.BaseAddress + "v2.0/2020/avatars?page=2", output);
+            Assert.Contains("pageCurrent: 2", output);
         }
 
         [Fact]
@@ -101,10 +121,12 @@ namespace RALVIDOR.Cloud.ExtAPIDemo.Tests
         {
             tool.WriteConfig(server.Config());
 
-            var output = tool.Run("2", GetEventAlliances, "1", "NOSUCH", "X", "", "EXIT");
+            // a request from the main menu shown after the failure, then Enter after its response and at the prompt left
+            var output = tool.Run("2", GetEventAlliances, "1", "NOSUCH", "X", "", "2", GetEventListings, "X", "", "");
 
             var afterMessage = output.Substring(output.IndexOf("Returning to MainMenu..."));
             Assert.Contains("4 - Generate Request Config Sample file", afterMessage);
+            Assert.DoesNotContain("Unhandled exception", output);
         }
 
         [Fact]
@@ -143,6 +165,10 @@ namespace RALVIDOR.Cloud.ExtAPIDemo.Tests
             requestConfig = WriteRequestConfig("ApiRequestConfig_Event.xml", "GetEventListings", "NYNY", outputResponseToFile: true);
             tool.Run("2", GetEventListings, "CONFIG", requestConfig, "EXIT");
             Assert.Contains("name: New York City Regional", File.ReadAllText(responseFile));
+
+            var output = tool.Run("2", GetEventListings, "CONFIG", tool.PathOf("nowhere.xml"), "X", "");
+            Assert.Contains("File does not exist.", output);
+            Assert.DoesNotContain("Unhandled exception", output);
         }
 
         [Fact]
@@ -151,8 +177,11 @@ namespace RALVIDOR.Cloud.ExtAPIDemo.Tests
             tool.WriteConfig(server.Config(outputDirectory: OutputDirectory));
             WriteRequestConfig("batch/ApiRequestConfig_1.xml", "GetTeamListings", "VAGLE");
             WriteRequestConfig("batch/ApiRequestConfig_2.xml", "GetEventListings", "VAGLE");
+            WriteRequestConfig("batch/ApiRequestConfig_3.xml", "GetNoSuchEndpoint", "VAGLE");
 
-            tool.Run("3", tool.PathOf("batch"), "EXIT");
+            var output = tool.Run("3", tool.PathOf("batch"), "EXIT");
+
+            Assert.Contains("does not contain a Public or Static method with name 'GetNoSuchEndpoint'", output);
 
             Assert.Contains("TeamListingTeam", File.ReadAllText(Path.Combine(OutputDirectory, "GetTeamListings_eventCode=VAGLE.txt")));
             Assert.Contains("EventListings", File.ReadAllText(Path.Combine(OutputDirectory, "GetEventListings_eventCode=VAGLE.txt")));

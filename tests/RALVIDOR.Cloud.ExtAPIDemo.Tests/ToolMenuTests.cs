@@ -27,6 +27,11 @@ namespace RALVIDOR.Cloud.ExtAPIDemo.Tests
             tool.Run("1", "4", "alice", "EXIT");
 
             Assert.Equal("alice", tool.ReadConfig().Username);
+
+            // MENU at the property editor or the configuration menu; the main menu it opens returns after 1, 99
+            tool.Run("1", "4", "MENU", "1", "99", "EXIT");
+            Assert.Equal("alice", tool.ReadConfig().Username);
+            Assert.DoesNotContain("Unhandled exception", tool.Run("1", "MENU", "1", "99", "EXIT"));
         }
 
         [Fact]
@@ -46,10 +51,11 @@ namespace RALVIDOR.Cloud.ExtAPIDemo.Tests
         {
             tool.WriteConfig(new ToolConfig { Username = "alice", AuthorizationToken = "secret" });
 
-            var output = tool.Run("abc", "EXIT");
+            var output = tool.Run("abc", "1", "99", "EXIT");
 
             var afterMessage = output.Substring(output.IndexOf("Not a valid input."));
             Assert.Contains("4 - Generate Request Config Sample file", afterMessage);
+            Assert.DoesNotContain("Unhandled exception", output);
         }
 
         [Fact]

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Net.Http;
 using System.Net.Http.Headers;
 using System.Threading.Tasks;
@@ -86,7 +87,7 @@ namespace RALVIDOR.Cloud.ExtAPIDemo
     public class ApiAccessorBase
     {
         private static object threadLock = new object();
-        private static readonly ApiAccessorBase m_Instance = new ApiAccessorBase();
+        private static readonly Dictionary<Type, ApiAccessorBase> m_Instances = new Dictionary<Type, ApiAccessorBase>();
 
         /// <summary>
         /// Configuration settings for this request
@@ -106,7 +107,14 @@ namespace RALVIDOR.Cloud.ExtAPIDemo
         /// <returns></returns>
         public static ApiAccessorBase Singleton<T>() where T : ApiAccessorBase
         {
-            return (T)m_Instance;
+            lock (threadLock)
+            {
+                if (!m_Instances.TryGetValue(typeof(T), out ApiAccessorBase instance))
+                {
+                    m_Instances[typeof(T)] = instance = Activator.CreateInstance<T>();
+                }
+                return instance;
+            }
         }
 
         /// <summary>
@@ -177,6 +185,8 @@ namespace RALVIDOR.Cloud.ExtAPIDemo
                     {
                         Console.WriteLine("The credentials you have entered for this tool are not correct.");
                     }
+
+                    throw;
                 }
 
                 // Make an object instance of the return type

@@ -71,7 +71,7 @@ namespace RALVIDOR.Cloud.ExtAPIDemo
             }
 
             // Handle arrays
-            if (propertyValue.GetType().IsArray || propertyValue.GetType().IsGenericType)
+            if (propertyValue.GetType().IsArray || (propertyValue.GetType().IsGenericType && propertyValue is System.Collections.IEnumerable))
             {
                 // Get type of value on the array
                 Type type = propertyValue.GetType().IsArray

@@ -50,8 +50,8 @@ namespace RALVIDOR.Cloud.ExtAPIDemo.v2
         [ApiRequestType("GET")]
         public EventAwards GetEventAwards(out string url, string eventCode = null, int? teamNumber = null)
         {
-            string requestExtension = $@"{Configuration.ApiVersion}/{Configuration.Year}/awards/{eventCode}" + 
-                $@"/{teamNumber}";
+            string requestExtension = $@"{Configuration.ApiVersion}/{Configuration.Year}/awards" + (eventCode != null ? "/" + eventCode : null) + 
+                (teamNumber.HasValue ? $@"/{teamNumber}" : null);
             url = Configuration.BaseAddress + requestExtension;
 
             return ExecuteGetRequest<EventAwards>(requestExtension).ConfigureAwait(false).GetAwaiter().GetResult();
@@ -290,14 +290,15 @@ namespace RALVIDOR.Cloud.ExtAPIDemo.v2
 
         /// <summary>
         /// Provide access to the Team Avatar Listing endpoint for this year's season
-        /// https://frc-api.firstinspires.org/v2.0/{season}/avatars?teamNumber={teamNumber}&eventCode={eventCode}
+        /// https://frc-api.firstinspires.org/v2.0/{season}/avatars?teamNumber={teamNumber}&eventCode={eventCode}&page={page}
         /// </summary>
         [ApiRequestType("GET")]
         public TeamAvatarListings GetTeamAvatarListings(out string url, string teamNumber = null, string eventCode = null, int? page = null)
         {
             string requestExtension = Configuration.ApiVersion + "/" + Configuration.Year + "/" + @"avatars" +
                 (teamNumber != null ? "?teamNumber=" + teamNumber : null) +
-                (eventCode != null ? "?eventCode=" + eventCode : null);
+                (eventCode != null ? "?eventCode=" + eventCode : null) +
+                (page.HasValue ? $@"?page={page}" : null);
             requestExtension = JoinQueryParameters(requestExtension);
             url = Configuration.BaseAddress + requestExtension;
 

@@ -92,6 +92,10 @@ namespace RALVIDOR.Cloud.ExtAPIDemo.Menu
 
             //Retrieve MethodInfo instance - used to check all parameters of the method
             ApiAccessorMethod = GetApiAccessorMethod(); 
+            if (ApiAccessorMethod == null) //no such method: the API Request Menu shown instead has returned
+            {
+                return;
+            }
             ApiAccessorMethodParameters = ApiAccessorMethod.GetParameters();
 
             //Display parameters that have been set by the user (if parameters have been set)
@@ -153,6 +157,12 @@ namespace RALVIDOR.Cloud.ExtAPIDemo.Menu
         /// <param name="userInput">String representing user selection from previous menu display</param>
         public override void MenuAction(string userInput)
         {
+            //no input: MENU was typed and the main menu it opened has returned
+            if (userInput == null)
+            {
+                return;
+            }
+
             var sb = new StringBuilder();
 
             //User has chosen to execute the request
@@ -169,6 +179,7 @@ namespace RALVIDOR.Cloud.ExtAPIDemo.Menu
                 Console.WriteLine(sb.ToString());
 
                 var key = Console.ReadKey().KeyChar;
+                RequestParameters = RequestParameters ?? new Dictionary<string, object>();
 
                 if (key == 'Y')
                 {
@@ -363,6 +374,7 @@ namespace RALVIDOR.Cloud.ExtAPIDemo.Menu
                 //Request could not be completed, return to main menu
                 DisplayMenuEndPromptAndCaptureUserInput(out string userInput);
                 PostMessageAndLoadMenu(MainMenu.DisplayMenu, "Not a valid input.\nReturning to MainMenu...", 3000);
+                return null;
             }
 
             //Write out the response to the screen
@@ -375,7 +387,7 @@ namespace RALVIDOR.Cloud.ExtAPIDemo.Menu
 
             //Write out response to file
             string outputFile = null;
-            RequestParameters.TryGetValue("output to file", out object outputToFile);
+            var outputToFile = RequestParameters?.GetValueOrDefault("output to file");
             var bOutputToFile = outputToFile != null && Convert.ToBoolean(outputToFile);
             if (bOutputToFile)
             {
@@ -404,7 +416,7 @@ namespace RALVIDOR.Cloud.ExtAPIDemo.Menu
                 }
             }
 
-            RequestParameters.Clear();
+            RequestParameters?.Clear();
 
             return output.ToString();
         }
@@ -419,11 +431,13 @@ namespace RALVIDOR.Cloud.ExtAPIDemo.Menu
             if (!File.Exists(filePath)) //does not exist
             {
                 PostMessageAndLoadMenu(DisplayMenu, "File does not exist.\nRefreshing menu...", 3000);
+                return;
             }
 
             if (Path.GetExtension(filePath) != ".xml")
             {
                 PostMessageAndLoadMenu(DisplayMenu, "File must be an XML file.\nRefreshing menu...", 3000);
+                return;
             }
 
             //Load request config file, load the ApiRequestConfig object corresponding to the currently
@@ -508,6 +522,7 @@ namespace RALVIDOR.Cloud.ExtAPIDemo.Menu
                 Console.WriteLine($"Not a valid input.\nRefreshing menu...");
                 Thread.Sleep(1000);
                 DisplayMenu();
+                return;
             }
 
             //try to find user chosen option.. it should be there because we generated it
@@ -535,6 +550,7 @@ namespace RALVIDOR.Cloud.ExtAPIDemo.Menu
                         Console.WriteLine("Not a valid input.\nRefreshing menu...");
                         Thread.Sleep(1000);
                         DisplayMenu();
+                        return;
                     }
                 }
 
@@ -582,6 +598,10 @@ namespace RALVIDOR.Cloud.ExtAPIDemo.Menu
                     if (type == typeof(int) || type == typeof(int?))
                     {
                         RequestParameters.Add(chosenParameter.Trim('*'), Convert.ToInt32(value));
+                    }
+                    else if (type == typeof(bool) || type == typeof(bool?))
+                    {
+                        RequestParameters.Add(chosenParameter.Trim('*'), Convert.ToBoolean(value));
                     }
                     else
                     {

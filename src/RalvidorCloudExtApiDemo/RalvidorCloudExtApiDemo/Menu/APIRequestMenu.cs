@@ -75,6 +75,12 @@ namespace RALVIDOR.Cloud.ExtAPIDemo.Menu
         /// <param name="userInput"></param>
         public override void MenuAction(string userInput)
         {
+            //no input: MENU was typed and the main menu it opened has returned
+            if (userInput == null)
+            {
+                return;
+            }
+
             //check to ensure that user chosen option is actually mapped to EndpointMenuOptions
             try
             {
@@ -83,6 +89,7 @@ namespace RALVIDOR.Cloud.ExtAPIDemo.Menu
             catch (Exception e)
             {
                 PostMessageAndLoadMenu(DisplayMenu, "Not a valid input.\nRefreshing menu...", 1000);
+                return;
             }
 
             //get the associated method and execute this method (display next menu)

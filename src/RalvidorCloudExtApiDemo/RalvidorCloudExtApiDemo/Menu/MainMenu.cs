@@ -82,6 +82,10 @@ namespace RALVIDOR.Cloud.ExtAPIDemo.Menu
 
                 //capture user input and perform check for user, at the moment there is only one path here
                 DisplayMenuEndPromptAndCaptureUserInput(out string userInput);
+                if (userInput == null) //MENU was typed and the main menu it opened has returned
+                {
+                    return;
+                }
                 if (userInput.Trim() == "1")
                 {
                     ToolConfigurationMenu.DisplayMenu();
@@ -130,6 +134,12 @@ namespace RALVIDOR.Cloud.ExtAPIDemo.Menu
         /// <param name="userInput"></param>
         public override void MenuAction(string userInput)
         {
+            //no input: MENU was typed and the main menu it opened has returned
+            if (userInput == null)
+            {
+                return;
+            }
+
             //check to ensure that user chosen option is actually mapped to MainMenuOption
             try
             {
@@ -138,6 +148,7 @@ namespace RALVIDOR.Cloud.ExtAPIDemo.Menu
             catch (Exception e)
             {
                 PostMessageAndLoadMenu(MainMenu.DisplayMenu, "Not a valid input.\nRefreshing menu...", 1000);
+                return;
             }
 
             //execute 
@@ -180,6 +191,11 @@ namespace RALVIDOR.Cloud.ExtAPIDemo.Menu
                     parameters.Add("output to file", true);
 
                     var method = ApiAccessorType.GetMethod(rqConfig.EndpointName);
+                    if (method == null) //no such endpoint, go on with the next request
+                    {
+                        Console.WriteLine(ApiAccessorType.Name + " does not contain a Public or Static method with name '" + rqConfig.EndpointName + "'.");
+                        continue;
+                    }
 
                     ApiEndpointRequestMenu.AccessorMethodName = rqConfig.EndpointName;
                     ApiEndpointRequestMenu.RequestParameters = parameters;
