@@ -276,28 +276,28 @@ namespace RALVIDOR.Cloud.ExtAPIDemo.Menu
                     //Special call to the generic GetMatchScoreDetails
                     if (Configuration.ApiVersion == "v2.0" && method.Name == "GetMatchScoreDetails")
                     {
-                        //all enum types in the v2 Api version namespace
-                        var enums =
+                        //all match score types in the v2 Api version namespace
+                        var matchScoresTypes =
                             typeof(v2.ResponseObjects.MatchScores).Assembly.GetTypes().Where(t =>
                                 t.GetCustomAttribute(typeof(v2.ResponseObjects.ScoreDetailYear), false) != null);
 
-                        //at least an enum exists with the Api version
-                        if (enums.Any())
+                        //at least a match score type exists with the Api version
+                        if (matchScoresTypes.Any())
                         {
                             //filter out method generic type based on year set in Configuration file
-                            var enumType = enums.FirstOrDefault(t =>
+                            var matchScoresType = matchScoresTypes.FirstOrDefault(t =>
                             {
-                                var enumAttribute = (v2.ResponseObjects.ScoreDetailYear)t.GetCustomAttribute(typeof(v2.ResponseObjects.ScoreDetailYear), false);
-                                return enumAttribute.Year == Configuration.Year;
+                                var yearAttribute = (v2.ResponseObjects.ScoreDetailYear)t.GetCustomAttribute(typeof(v2.ResponseObjects.ScoreDetailYear), false);
+                                return yearAttribute.Year == Configuration.Year;
                             });
 
-                            //the enumType is not set - that means the year set in the config file has not been set
-                            if (enumType == null)
+                            //the matchScoresType is not set - that means the year set in the config file has not been set
+                            if (matchScoresType == null)
                             {
                                 throw new NotImplementedException($"Match Score Details for matches in the '{Configuration.Year}' season have not yet been implemented or do not exist.");
                             }
 
-                            method = method.MakeGenericMethod(enumType);
+                            method = method.MakeGenericMethod(matchScoresType);
                         }
                     }
 

@@ -225,10 +225,10 @@ namespace RALVIDOR.Cloud.ExtAPIDemo.Menu
 
             var filePath = Path.Combine(Directory.GetCurrentDirectory(), "ApiRequestConfig_Sample.xml");
 
-            var rqConfig = new XmlSerializer(sampleReqConfig.GetType());
+            var serializer = new XmlSerializer(sampleReqConfig.GetType());
             using (var stream = File.Create(filePath))
             {
-                rqConfig.Serialize(stream, sampleReqConfig);
+                serializer.Serialize(stream, sampleReqConfig);
                 stream.Close();
             }
 

@@ -35,12 +35,12 @@ namespace RALVIDOR.Cloud.ExtAPIDemo.Menu
 			var menuStringBuilder = new StringBuilder ();
 			menuStringBuilder.AppendLine (HelperFunctions.DeserializeObject (Configuration, "Tool Configuration", "\t"));
 			menuStringBuilder.AppendLine ("Below are the properties that can be changed manually and the actions that can be run to change properties automatically:");
-            var configFieldNames = Configuration.GetType().GetProperties(BindingFlags.Instance | BindingFlags.Public);
+            var configProperties = Configuration.GetType().GetProperties(BindingFlags.Instance | BindingFlags.Public);
             var index = 1;
 			configPropertiesDict = new Dictionary<int, string> ();
-			foreach (var fieldName in configFieldNames) {
-				configPropertiesDict.Add(index, fieldName.Name);
-				menuStringBuilder.AppendLine (string.Format("{0} - {1}", index, fieldName.Name));
+			foreach (var property in configProperties) {
+				configPropertiesDict.Add(index, property.Name);
+				menuStringBuilder.AppendLine (string.Format("{0} - {1}", index, property.Name));
 				index++;
 
 			}
@@ -131,9 +131,9 @@ namespace RALVIDOR.Cloud.ExtAPIDemo.Menu
 		private void SaveConfiguration (ToolConfig config)
 		{
 			var serializer = new XmlSerializer (config.GetType ());
-			using (var reader = new FileStream (ConfigFilePath, FileMode.Create, FileAccess.ReadWrite, FileShare.ReadWrite)) {
-				serializer.Serialize (reader, config);
-				reader.Close ();
+			using (var fs = new FileStream (ConfigFilePath, FileMode.Create, FileAccess.ReadWrite, FileShare.ReadWrite)) {
+				serializer.Serialize (fs, config);
+				fs.Close ();
 			}
 			Console.WriteLine ("Configuration successfully saved!");
 			System.Threading.Thread.Sleep (1000);
