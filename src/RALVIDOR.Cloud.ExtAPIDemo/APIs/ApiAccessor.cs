@@ -164,7 +164,7 @@ namespace RALVIDOR.Cloud.ExtAPIDemo
             using (HttpClient client = Client)
             {
                 // Using the System.Net.Http class, execute a HTTP GET request to the API endpoint and store the result asyncronously
-                HttpResponseMessage result = await Client.GetAsync(addressExtension);
+                HttpResponseMessage result = await client.GetAsync(addressExtension);
 
                 // Deserialize the response object to gain response content
                 // If something went wrong, we'll see it in this string

@@ -53,7 +53,7 @@ namespace RALVIDOR.Cloud.ExtAPIDemo.Menu
         
 		static Menu ()
 		{
-			MainMenu = global::RALVIDOR.Cloud.ExtAPIDemo.Menu.MainMenu.Singleton ();
+			MainMenu = MainMenu.Singleton ();
 			ToolConfigurationMenu = ToolConfigurationMenu.Singleton ();
 			ApiRequestMenu = APIRequestMenu.Singleton ();
 			ApiEndpointRequestMenu = APIEndpointRequestMenu.Singleton ();

@@ -46,7 +46,7 @@ namespace RALVIDOR.Cloud.ExtAPIDemo.Menu
 			}
 			menuStringBuilder.AppendLine ("X - Generate Base64 Encoded AuthorizationKey from plain text \"Username:AuthorizationToken\"");
             menuStringBuilder.AppendLine ("V - Validate Authorization Credentials");
-            menuStringBuilder.AppendLine (string.Format("\nType the number or letter of the option you wish to choose and press enter."));
+            menuStringBuilder.AppendLine ("\nType the number or letter of the option you wish to choose and press enter.");
 			Console.WriteLine (menuStringBuilder.ToString ());
 			string userInput;
 			DisplayMenuEndPromptAndCaptureUserInput (out userInput);
@@ -74,8 +74,7 @@ namespace RALVIDOR.Cloud.ExtAPIDemo.Menu
 					SetApiAccessor ();
 					var accessorMethod = this.ApiAccessorType.GetMethod ("GetEventListings");
 					try {
-						var result = accessorMethod.Invoke (this.ApiAccessor, new object[5])
-							;
+						var result = accessorMethod.Invoke (this.ApiAccessor, new object[5]);
 						if (result == null)
 							throw new System.Exception ();
 						Console.Clear ();
