@@ -517,7 +517,7 @@ namespace RALVIDOR.Cloud.ExtAPIDemo.Menu
             {
                 Convert.ToInt32(input.Trim());
             }
-            catch (Exception e)
+            catch (Exception)
             {
                 Console.WriteLine($"Not a valid input.\nRefreshing menu...");
                 Thread.Sleep(1000);
@@ -545,7 +545,7 @@ namespace RALVIDOR.Cloud.ExtAPIDemo.Menu
                     {
                         Convert.ChangeType(value.Trim(), Nullable.GetUnderlyingType(type) ?? type);
                     }
-                    catch (Exception e)
+                    catch (Exception)
                     {
                         Console.WriteLine("Not a valid input.\nRefreshing menu...");
                         Thread.Sleep(1000);

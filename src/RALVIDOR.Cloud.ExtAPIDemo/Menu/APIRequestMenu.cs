@@ -86,7 +86,7 @@ namespace RALVIDOR.Cloud.ExtAPIDemo.Menu
             {
                 Convert.ToInt32(userInput.Trim());
             }
-            catch (Exception e)
+            catch (Exception)
             {
                 PostMessageAndLoadMenu(DisplayMenu, "Not a valid input.\nRefreshing menu...", 1000);
                 return;

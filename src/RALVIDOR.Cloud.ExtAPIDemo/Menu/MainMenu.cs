@@ -145,7 +145,7 @@ namespace RALVIDOR.Cloud.ExtAPIDemo.Menu
             {
                 Convert.ToInt32(userInput.Trim());
             }
-            catch (Exception e)
+            catch (Exception)
             {
                 PostMessageAndLoadMenu(MainMenu.DisplayMenu, "Not a valid input.\nRefreshing menu...", 1000);
                 return;
